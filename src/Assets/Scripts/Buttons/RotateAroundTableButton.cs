@@ -1,0 +1,80 @@
+using Assets.Scripts.GenericScripts;
+using Assets.Scripts.Gaze;
+using Assets.Scripts.Locators;
+using Assets.Scripts.Placer;
+
+using System.Collections;
+using UnityEngine;
+
+namespace Assets.Scripts.Buttons
+{
+	[RequireComponent(typeof(Gazeable))]
+	public class RotateAroundTableButton : MonoBehaviour
+	{
+		public Transform controlsRack;
+		public bool clockwiseTurn;
+		public ExploreButton exploreButton;
+		public AudioClip sound;
+
+		private SceneFadeInOut fader;
+		private Transform player;
+		private Transform table;
+		private Gazeable gazeable;
+
+		private void Start()
+		{
+			gazeable = GetComponent<Gazeable>();
+			fader = Singleton<SceneLocator>.Instance.Fader;
+			player = Singleton<SceneLocator>.Instance.GlobalPlayerTransform;
+			table = Singleton<SceneLocator>.Instance.PlacerTable.transform;
+		}
+
+		private void Update()
+		{
+			// While exploring is possible, rotating is blocked entirely.
+			if (exploreButton.CanExplore())
+			{
+				return;
+			}
+
+			if (RotateInput() || (gazeable.CurrentlyGazedAt && PlacerInput.GetStandardInputPressDown()))
+			{
+				// A quarter turn each press; the flag picks the direction.
+				float angle = clockwiseTurn ? 90f : -90f; 
+				StartCoroutine(Rotate(angle));
+				if (sound)
+				{
+					AudioSource.PlayClipAtPoint(sound, transform.position, 0.3f);
+				}
+			}   
+		}
+
+		private bool RotateInput()
+		{
+			if (clockwiseTurn)
+			{
+				bool controller = OVRGamepadController.GPC_GetButton(OVRGamepadController.Button.RightShoulder);
+				return controller || Input.GetKeyDown(KeyCode.Q);
+			}
+			else
+			{
+				bool controller = OVRGamepadController.GPC_GetButton(OVRGamepadController.Button.LeftShoulder);
+				return controller || Input.GetKeyDown(KeyCode.E);
+			}
+		}
+
+		private IEnumerator Rotate(float angle)
+		{
+			fader.FadeToBlack();
+			// The turn happens only after a one-second fade, so the jump is hidden behind black.
+			yield return new WaitForSeconds(1.0f);
+
+			// Rack and player turn by the same angle about the table's up axis, so the controls
+			// keep their place relative to the player.
+			controlsRack.RotateAround(table.up, table.position, angle);
+			player.RotateAround(table.up, table.position, angle);
+
+			fader.FadeToClear();
+		}
+	}
+}
