@@ -37,6 +37,7 @@ namespace UnityEngine
 			CursorTexture = null;
 			Cursor.visible = true;
 			Cursor.lockState = CursorLockMode.None;
+			PhotonNetwork.Reset();
 		}
 
 		/// <summary>Keeps the object out of the scene, as a prefab asset is.</summary>

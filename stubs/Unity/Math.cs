@@ -100,7 +100,7 @@ namespace UnityEngine
 		static float Wrap(float radians)
 		{
 			float degrees = radians * Mathf.Rad2Deg % 360f;
-			return degrees < 0 ? degrees + 360f : degrees;
+			return degrees < 0 ? degrees + 360f : degrees + 0f;
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(

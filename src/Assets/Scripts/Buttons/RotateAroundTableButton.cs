@@ -71,8 +71,8 @@ namespace Assets.Scripts.Buttons
 
 			// Rack and player turn by the same angle about the table's up axis, so the controls
 			// keep their place relative to the player.
-			controlsRack.RotateAround(table.up, table.position, angle);
-			player.RotateAround(table.up, table.position, angle);
+			controlsRack.RotateAround(table.position, table.up, angle);
+			player.RotateAround(table.position, table.up, angle);
 
 			fader.FadeToClear();
 		}
