@@ -1,14 +1,24 @@
+using System;
+using System.IO;
+using Example;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from an empty scene at time zero.</summary>
+/// <summary>Each test starts from an empty scene at time zero, with its own folder for saved data.</summary>
 public abstract class SceneTest
 {
 	protected SceneTest()
 	{
+		string folder = Path.Combine(Path.GetTempPath(), "RoomDesignTests", Guid.NewGuid().ToString());
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder);
 		EngineHost.Reset();
+	}
+
+	protected static void Do(Scene scene, params string[] commands)
+	{
+		foreach (string command in commands) scene.Do(command);
 	}
 
 	protected static T Add<T>(string name, Transform parent = null) where T : Component
