@@ -31,7 +31,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			frame = 0;
 			now = 0;
-			Time.time = Time.deltaTime = 0;
+			Time.deltaTime = 0;
 			MousePosition = Vector3.zero;
 			PointerOverUI = false;
 			CursorTexture = null;
@@ -53,7 +53,6 @@ namespace UnityEngine
 			frame++;
 			now += seconds;
 			Time.deltaTime = seconds;
-			Time.time = (float)now;
 			Input.keyDown = key;
 			Input.mouseDown = click;
 			OVRGamepadController.held = pad;

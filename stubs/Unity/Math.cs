@@ -115,11 +115,6 @@ namespace UnityEngine
 			return new Vector3(r.x, r.y, r.z);
 		}
 
-		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-		public override bool Equals(object o) => o is Quaternion q && this == q;
-		public override int GetHashCode() => 0;
-
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
