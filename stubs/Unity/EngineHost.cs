@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's player loop: the host side that tests and the example drive.
 // One Step is one frame: Start, Update, coroutines, LateUpdate, then the deferred destroys.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -80,8 +79,9 @@ namespace UnityEngine
 			OVRGamepadController.held = null;
 		}
 
-		static List<MonoBehaviour> Live() => objects.Where(o => o.activeInHierarchy)
-			.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+		internal static IEnumerable<Component> ActiveComponents() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components);
+
+		static List<MonoBehaviour> Live() => ActiveComponents().OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
 
 		internal static void Advance(Coroutine c)
 		{

@@ -44,8 +44,7 @@ namespace UnityEngine
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj) => EngineHost.destroyQueue.Add(obj);
 
-		public static Object FindObjectOfType(Type type) => EngineHost.objects.Where(o => o.activeInHierarchy)
-			.SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+		public static Object FindObjectOfType(Type type) => EngineHost.ActiveComponents().FirstOrDefault(type.IsInstanceOfType);
 	}
 
 	public sealed class GameObject : Object
@@ -298,8 +297,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		/// <summary>The first active camera tagged MainCamera.</summary>
-		public static Camera main => (Camera)EngineHost.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera")
-			.SelectMany(o => o.components).FirstOrDefault(c => c is Camera);
+		public static Camera main => (Camera)EngineHost.ActiveComponents().FirstOrDefault(c => c is Camera && c.gameObject.tag == "MainCamera");
 	}
 
 	public class AudioClip : Object { }
