@@ -30,7 +30,8 @@ public class RoomTests : SceneTest
 	public void TurnDirectionFollowsPadKeyAndGazedButton()
 	{
 		RoomScene room = Scene.Open<RoomScene>();
-		Do(room, "pad RightShoulder", "wait 1.2");
+		for (int i = 0; i < 3; i++) EngineHost.Step(Scene.FrameLength, pad: OVRGamepadController.Button.RightShoulder);
+		Do(room, "wait 1.2");
 		Assert.Equal(90f, room.player.eulerAngles.y, 2);
 		Do(room, "key E", "wait 1.2", "pad LeftShoulder", "wait 1.2");
 		Assert.Equal(270f, room.player.eulerAngles.y, 2);

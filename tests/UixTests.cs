@@ -113,6 +113,7 @@ public class UixTests : SceneTest
 		var arrow = new Texture2D(32, 32);
 		pointer.hardCursors = new List<Texture2D> { arrow };
 		EngineHost.Step();
+		Assert.Equal(new[] { false }, Shown(pointer));
 		Assert.Same(manager.MainUIXRoot, pointer.MainUIXRoot);
 		Assert.Same(arrow, EngineHost.CursorTexture);
 		Assert.True(Cursor.visible);
@@ -174,7 +175,10 @@ public class UixTests : SceneTest
 		Near((ring.ringCenterPivot.position - second.position).normalized, second.forward);
 		Assert.Equal(0.25f, ring.scrollBar.size);
 
+		Add<Text>("Inactive", ring.ringCenterPivot).gameObject.SetActive(false);
 		ring.SelectNext();
+		EngineHost.Step();
+		Assert.True(ring.ringCenterPivot.localEulerAngles.y > 170);
 		Run(10);
 		Near(new Vector3(0, -50, 0), second.position, 0.5f);
 		Near(Vector3.one * 0.5f, second.localScale);
@@ -192,6 +196,8 @@ public class UixTests : SceneTest
 		Assert.Equal(0, ring.selectedIndex);
 		ring.scrollBar.value = 0.5f;
 		Assert.Equal(2, ring.selectedIndex);
+		ring.scrollBar.value = 0.9f;
+		Assert.Equal(3, ring.selectedIndex);
 		ring.rotateToChild(ring.GetObjectAtIndex(1));
 		Assert.Equal(1, ring.selectedIndex);
 	}

@@ -16,6 +16,7 @@ namespace UnityEngine
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Abs(float f) => Math.Abs(f);
+		public static int Min(int a, int b) => Math.Min(a, b);
 		public static float Min(params float[] values) => values.Length == 0 ? 0 : System.Linq.Enumerable.Min(values);
 		public static float Max(params float[] values) => values.Length == 0 ? 0 : System.Linq.Enumerable.Max(values);
 		public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Application.persistentDataPath and PlayerPrefs,
+// Stand-in for the Unity engine (UnityEngine): Application (persistentDataPath, isPlaying) and PlayerPrefs,
 // which here write a file under that folder at each change.
 using System;
 using System.Collections.Generic;
@@ -9,6 +9,9 @@ namespace UnityEngine
 {
 	public static class Application
 	{
+		/// <summary>The host has no editor: it only plays.</summary>
+		public static bool isPlaying => true;
+
 		/// <summary>UNITY_PERSISTENT_DATA_PATH where it is set, else a folder under the user's data.</summary>
 		public static string persistentDataPath
 		{

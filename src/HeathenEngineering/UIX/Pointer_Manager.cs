@@ -204,6 +204,12 @@ public class Pointer_Manager : MonoBehaviour {
 			Cursor.lockState=CursorLockMode.Confined;
 		}
 		else {
+			// The drawn cursors are hidden, so only the system cursor shows.
+			if (softCursors != null) {
+				foreach (RectTransform SC in softCursors) {
+					SC.gameObject.SetActive (false);
+				}
+			}
 			if (activeHardCursor == null) {
 				if(defaultHardCursor==null) {
 					if (hardCursors == null || hardCursors.Count<1) {

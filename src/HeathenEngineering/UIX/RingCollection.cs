@@ -116,19 +116,22 @@ namespace HeathenEngineering.UIX
         }
 
         /// <summary>
-        /// Maps the bar position to a slot. With 4 elements, 0.5 gives 2. A value of 1.0 gives 4,
-        /// which rotateToIndex wraps to 0.
+        /// Maps the bar position to a slot. With 4 elements, 0.5 gives 2. Values near the end,
+        /// up to 1.0, give the last slot.
         /// </summary>
         private void scrollBarValueChanged(float value)
         {
             if(elementList.Count > 0)
             {
-                selectedIndex = Mathf.RoundToInt(value * elementList.Count);
+                selectedIndex = Mathf.Min(Mathf.RoundToInt(value * elementList.Count), elementList.Count - 1);
             }
         }
 
         void Update()
         {
+            if (!runInEditor && !Application.isPlaying)
+                return;
+
             if (ringCenterPivot == null || ringHighlightPosition == null)
                 return;
 
@@ -139,10 +142,10 @@ namespace HeathenEngineering.UIX
 
             if (autoUpdate)
             {
-                // Any change in child count, a setting, the measured highlight size or the
+                // Any change in the count of children that get a slot, a setting, the measured highlight size or the
                 // vertical offset triggers a full rebuild. The size test must use the same min/max
                 // choice as RefreshHighlightRendererScale.
-                if (elementList.Count != ringCenterPivot.childCount
+                if (elementList.Count != slotChildCount()
                     || prev_relativeElementRotation != relativeElementRotation
                     || prev_relativeHighlightRotation != relativeHighlightRotation
                     || prev_relativeElementSize != relativeElementSize
@@ -198,6 +201,23 @@ namespace HeathenEngineering.UIX
                     scrollBar.value = selectedIndex / (float)elementList.Count;
                 }
             }
+        }
+
+        /// <summary>
+        /// Counts the children that PositionChildObjects gives a slot: active, with a RectTransform
+        /// or a Renderer.
+        /// </summary>
+        private int slotChildCount()
+        {
+            int count = 0;
+
+            foreach (Transform child in ringCenterPivot)
+            {
+                if (child.gameObject.activeInHierarchy && (child.GetComponent<RectTransform>() != null || child.GetComponent<Renderer>() != null))
+                    count++;
+            }
+
+            return count;
         }
 
         /// <summary>
@@ -475,7 +495,7 @@ namespace HeathenEngineering.UIX
 
         public void rotateToChild(GameObject obj, bool snapTo = false)
         {
-            rotateToIndex(GetIndexOfObject(obj));
+            rotateToIndex(GetIndexOfObject(obj), snapTo);
         }
 
         public void rotateToChild(BaseEventData eventData)
@@ -528,8 +548,8 @@ namespace HeathenEngineering.UIX
                 isRotating = false;
             }
 
-            // This guards the empty list, where index has been forced to 0.
-            if (selectedIndex < elementList.Count)
+            // This guards the empty list, where index has been forced to -1 or 0.
+            if (elementList.Count > 0)
             {
                 selectedGameObjectRefrence = elementList[selectedIndex].targetReference;
                 selectedRingElement = elementList[selectedIndex];

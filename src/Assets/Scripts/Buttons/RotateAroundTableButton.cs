@@ -20,6 +20,7 @@ namespace Assets.Scripts.Buttons
 		private Transform player;
 		private Transform table;
 		private Gazeable gazeable;
+		private bool controllerHeld;
 
 		private void Start()
 		{
@@ -54,12 +55,17 @@ namespace Assets.Scripts.Buttons
 			if (clockwiseTurn)
 			{
 				bool controller = OVRGamepadController.GPC_GetButton(OVRGamepadController.Button.RightShoulder);
-				return controller || Input.GetKeyDown(KeyCode.Q);
+				// The shoulder reads as held, so only the frame it goes down counts as a press.
+				bool pressed = controller && !controllerHeld;
+				controllerHeld = controller;
+				return pressed || Input.GetKeyDown(KeyCode.Q);
 			}
 			else
 			{
 				bool controller = OVRGamepadController.GPC_GetButton(OVRGamepadController.Button.LeftShoulder);
-				return controller || Input.GetKeyDown(KeyCode.E);
+				bool pressed = controller && !controllerHeld;
+				controllerHeld = controller;
+				return pressed || Input.GetKeyDown(KeyCode.E);
 			}
 		}
 
