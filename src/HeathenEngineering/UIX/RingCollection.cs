@@ -142,9 +142,9 @@ namespace HeathenEngineering.UIX
 
             if (autoUpdate)
             {
-                // Any change in the count of children that get a slot, a setting, the measured highlight size or the
-                // vertical offset triggers a full rebuild. The size test must use the same min/max
-                // choice as RefreshHighlightRendererScale.
+                // Any change in the count of children that get a slot, a setting, the measured
+                // highlight size or the vertical offset triggers a full rebuild. The size test must
+                // use the same min/max choice as RefreshHighlightRendererScale.
                 if (elementList.Count != slotChildCount()
                     || prev_relativeElementRotation != relativeElementRotation
                     || prev_relativeHighlightRotation != relativeHighlightRotation
