@@ -12,22 +12,22 @@ namespace Assets.Scripts.Menus.MenuStates
 	{
 		void Start() 
 		{
-			string playerName = PrefsWrapper.GetRoomName();
+			string roomName = PrefsWrapper.GetRoomName();
 				
 			// The public sandbox name is not offered as a default, since the name typed here makes
 			// a non-public room.
-			if (!string.IsNullOrEmpty(playerName) 
-			    && !playerName.Equals("Public Sandbox"))
+			if (!string.IsNullOrEmpty(roomName) 
+			    && !roomName.Equals("Public Sandbox"))
 			{
-				SetInputText(playerName);
+				SetInputText(roomName);
 			}
 		}
 		
 		public override void Exit ()
 		{
 			base.Exit ();
-			string playerName = GetInputText();
-			PrefsWrapper.SetRoomName(playerName);
+			string roomName = GetInputText();
+			PrefsWrapper.SetRoomName(roomName);
 			// A name typed here always means a new, non-public room.
 			PrefsWrapper.SetLoadedRoom(false);
 			PrefsWrapper.SetPublicRoom(false);
